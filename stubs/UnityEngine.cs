@@ -213,7 +213,7 @@ namespace UnityEngine
 
 		public static void DrawTexture(Rect position, Texture2D image)
 		{
-			Console.WriteLine("DrawTexture " + image?.name + " at " + OnScreen(position));
+			Console.WriteLine("DrawTexture " + (image?.name ?? "(none)") + " at " + OnScreen(position));
 		}
 
 		public static void Label(Rect position, string text, GUIStyle style)
@@ -225,7 +225,7 @@ namespace UnityEngine
 		public static bool Button(Rect position, string text, GUIStyle style)
 		{
 			Rect screen = OnScreen(position);
-			Console.WriteLine("Button " + style.normal.background?.name + " at " + screen);
+			Console.WriteLine("Button " + (style.normal.background?.name ?? "(none)") + " at " + screen);
 			return Input.frameClick is (float x, float y) && x >= screen.x && x < screen.x + screen.width && y >= screen.y && y < screen.y + screen.height;
 		}
 
