@@ -29,12 +29,13 @@ while ((line = Console.ReadLine()) != null)
 		string[] names = setting[0].Trim().Split('.');
 		Type type = typeof(CoinAct).Assembly.GetType(names[0]) ?? typeof(Screen).Assembly.GetType("UnityEngine." + names[0]);
 		FieldInfo field = names.Length == 2 ? type?.GetField(names[1], BindingFlags.Public | BindingFlags.Static) : null;
-		if (field == null || !TypeDescriptor.GetConverter(field.FieldType).IsValid(setting[1].Trim()))
+		TypeConverter converter = field == null ? null : TypeDescriptor.GetConverter(field.FieldType);
+		if (converter == null || !converter.IsValid(setting[1].Trim()))
 		{
 			Console.Error.WriteLine("skipped: " + line);
 			continue;
 		}
-		field.SetValue(null, TypeDescriptor.GetConverter(field.FieldType).ConvertFromInvariantString(setting[1].Trim()));
+		field.SetValue(null, converter.ConvertFromInvariantString(setting[1].Trim()));
 		continue;
 	}
 	if (words.Length == 2 && words[0] == "key" && Enum.TryParse(words[1], out KeyCode key))

@@ -30,7 +30,8 @@ public class CoinActTests
 	{
 		foreach (string pref in prefs.Split(' ', StringSplitOptions.RemoveEmptyEntries))
 		{
-			PlayerPrefs.SetInt(pref.Split('=')[0], int.Parse(pref.Split('=')[1]));
+			string[] pair = pref.Split('=');
+			PlayerPrefs.SetInt(pair[0], int.Parse(pair[1]));
 		}
 		GameObject race = new GameObject();
 		race.AddComponent<AudioSource>();
