@@ -398,7 +398,10 @@ public class CoinAct : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("SoundOff") == 0)
 		{
-			GetComponent<AudioSource>().Play();
+			if (!GetComponent<AudioSource>().isPlaying)
+			{
+				GetComponent<AudioSource>().Play();
+			}
 			click = (AudioClip)(Resources.Load("click"));
 		}
 		else
@@ -421,6 +424,11 @@ public class CoinAct : MonoBehaviour
 				pauseBoolean = true;
 				AdmobMIRETRA_Interstitial._showInterstitial();
 			}
+		}
+		// A result, once decided, stands while its dialogue shows.
+		if (race_mode == "LevelComplete" || race_mode == "GameOver")
+		{
+			return;
 		}
 		// Knockout mode 1 ends at lap 3. The place needed narrows as klevel rises: top 3 at klevel
 		// 1, top 2 at klevel 2, first only at klevel 3. Any other klevel never ends the race here.

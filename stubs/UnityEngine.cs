@@ -63,9 +63,11 @@ namespace UnityEngine
 	{
 		public bool isPlaying;
 
+		// Play starts the music from its beginning, even when it is already playing.
 		public void Play()
 		{
 			isPlaying = true;
+			Console.WriteLine("Play music");
 		}
 
 		public void Pause()

@@ -86,7 +86,9 @@ public class CoinActTests
 	[InlineData(1, false)]
 	public void SoundOffPausesTheMusic(int soundOff, bool playing)
 	{
-		Assert.Equal(playing, Race("SoundOff=" + soundOff).GetComponent<AudioSource>().isPlaying);
+		CoinAct race = Race("SoundOff=" + soundOff);
+		Assert.Equal(playing, race.GetComponent<AudioSource>().isPlaying);
+		Assert.DoesNotContain("Play music", Frame(race));
 	}
 
 	[Fact]
@@ -195,6 +197,28 @@ public class CoinActTests
 		Common.position = position;
 		Frame(race);
 		Assert.Equal(mode, CoinAct.race_mode);
+	}
+
+	// A result, once decided, stands while its dialogue shows: later laps or places change nothing
+	// and ask for no more ads.
+	[Theory]
+	[InlineData("Knockout=0 Level1Selected=1", 3, 0, 3, 3, "LevelComplete")]
+	[InlineData("Knockout=0 Level1Selected=1", 0, 3, 3, 3, "GameOver")]
+	[InlineData("Knockout=1 KnockOutLevel=1", 3, 0, 3, 0, "LevelComplete")]
+	public void AResultStands(string prefs, int lap, int oppLap, int lapAfter, int oppLapAfter, string mode)
+	{
+		CoinAct race = Race("World=1 " + prefs);
+		Common.lap = lap;
+		Common.OppLap = oppLap;
+		Common.position = 3;
+		Frame(race);
+		Common.lap = lapAfter;
+		Common.OppLap = oppLapAfter;
+		Common.position = 4;
+		string after = Frame(race);
+		Assert.Equal(mode, CoinAct.race_mode);
+		Assert.DoesNotContain("PlayerPrefs", after);
+		Assert.DoesNotContain("Interstitial", after);
 	}
 
 	[Theory]
