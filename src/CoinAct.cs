@@ -1,5 +1,4 @@
 using UnityEngine;
-using Boo.Lang;
 using System;
 
 /// <summary>
@@ -152,7 +151,7 @@ public class CoinAct : MonoBehaviour
 		worldNo = PlayerPrefs.GetInt("World");
 		// The key for world 2 is "Level2Selected". A missing key reads as 0, which gets 6 laps
 		// below and matches no level branch in Update.
-		level = PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level", (object)worldNo), "Selected"));
+		level = PlayerPrefs.GetInt("Level" + worldNo + "Selected");
 		// A square of side 0.1 of screen width, inset 0.15 width from the right and bottom edges.
 		// At 1920x1080 it is 192 px at (1632, 792).
 		BoosterRect = new Rect(Screen.width - Screen.width * 0.15f, Screen.height - Screen.width * 0.15f, Screen.width * 0.1f, Screen.width * 0.1f);
@@ -206,9 +205,9 @@ public class CoinAct : MonoBehaviour
 			if (PlayerPrefs.GetInt("Knockout") != 2)
 			{
 				GUI.DrawTexture(coinPos, coin);
-				GUI.Label(coinGPos, Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)Common.position), labels);
+				GUI.Label(coinGPos, Common.position.ToString(), labels);
 				GUI.DrawTexture(LapPos, lapsTexture);
-				GUI.Label(LapGPos, Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)Common.lap), "/"), (object)setLaps), labels);
+				GUI.Label(LapGPos, Common.lap + "/" + setLaps, labels);
 			}
 			if (PlayerPrefs.GetInt("Knockout") == 2)
 			{
@@ -221,7 +220,7 @@ public class CoinAct : MonoBehaviour
 				}
 				else
 				{
-					GUI.Label(coinGPos, Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, (object)Common.TimeLaps), labels);
+					GUI.Label(coinGPos, Common.TimeLaps.ToString(), labels);
 				}
 			}
 			GUI.EndGroup();
@@ -288,13 +287,13 @@ public class CoinAct : MonoBehaviour
 					if (GUI.Button(resumePos, string.Empty, nextStyle))
 					{
 						GetComponent<AudioSource>().PlayOneShot(click);
-						Application.LoadLevel(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Track", (object)worldNo), "Scene"));
+						Application.LoadLevel("Track" + worldNo + "Scene");
 						// Re-reads the selected level and stores one more, which the loaded
 						// scene's Start reads as its level. The level < 3 check above keeps the
 						// stored value at most 3. For example, world 1 at level 2 sets
 						// "Level1Selected" to 3.
-						level = PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level", (object)worldNo), "Selected"));
-						PlayerPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level", (object)worldNo), "Selected"), level + 1);
+						level = PlayerPrefs.GetInt("Level" + worldNo + "Selected");
+						PlayerPrefs.SetInt("Level" + worldNo + "Selected", level + 1);
 					}
 				}
 				if (GUI.Button(menuPos, string.Empty, menuStyle))
@@ -325,7 +324,7 @@ public class CoinAct : MonoBehaviour
 					{
 						GetComponent<AudioSource>().PlayOneShot(click);
 						level = klevel;
-						Application.LoadLevel(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Track", (object)(level + 1)), "Scene"));
+						Application.LoadLevel("Track" + (level + 1) + "Scene");
 						PlayerPrefs.SetInt("KnockOutLevel", level + 1);
 					}
 				}
@@ -362,15 +361,15 @@ public class CoinAct : MonoBehaviour
 			if (PlayerPrefs.GetInt("Knockout") == 1 || PlayerPrefs.GetInt("Knockout") == 0)
 			{
 				labels.normal.textColor = Color.black;
-				GUI.Label(new Rect(grpRect.width * 0.35f, grpRect.height * 0.4f, grpRect.width * 0.1f, grpRect.width * 0.1f), Boo.Lang.Runtime.RuntimeServices.op_Addition("Position: ", (object)Common.position), labels);
+				GUI.Label(new Rect(grpRect.width * 0.35f, grpRect.height * 0.4f, grpRect.width * 0.1f, grpRect.width * 0.1f), "Position: " + Common.position, labels);
 				// Each waypoint counts as 10 m, so waypoint 12 of 40 reads 120/400 m.
-				GUI.Label(new Rect(grpRect.width * 0.13f, grpRect.height * 0.48f, grpRect.width * 0.1f, grpRect.width * 0.1f), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Distance Covered: ", (object)(MotoBike_01.currentWaypoint * 10)), "/"), (object)(MotoBike_01.count * 10)), " m"), labels);
+				GUI.Label(new Rect(grpRect.width * 0.13f, grpRect.height * 0.48f, grpRect.width * 0.1f, grpRect.width * 0.1f), "Distance Covered: " + MotoBike_01.currentWaypoint * 10 + "/" + MotoBike_01.count * 10 + " m", labels);
 			}
 			else if (PlayerPrefs.GetInt("Knockout") == 2)
 			{
 				labels.normal.textColor = Color.black;
-				GUI.Label(new Rect(grpRect.width * 0.22f, grpRect.height * 0.4f, grpRect.width * 0.1f, grpRect.width * 0.1f), Boo.Lang.Runtime.RuntimeServices.op_Addition("Remaining Time: ", MotoBike_01.timeStr), labels);
-				GUI.Label(new Rect(grpRect.width * 0.1f, grpRect.height * 0.48f, grpRect.width * 0.1f, grpRect.width * 0.1f), Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Distance Covered: ", (object)(MotoBike_01.currentWaypoint * 10)), "/"), (object)(MotoBike_01.count * 10)), " m"), labels);
+				GUI.Label(new Rect(grpRect.width * 0.22f, grpRect.height * 0.4f, grpRect.width * 0.1f, grpRect.width * 0.1f), "Remaining Time: " + MotoBike_01.timeStr, labels);
+				GUI.Label(new Rect(grpRect.width * 0.1f, grpRect.height * 0.48f, grpRect.width * 0.1f, grpRect.width * 0.1f), "Distance Covered: " + MotoBike_01.currentWaypoint * 10 + "/" + MotoBike_01.count * 10 + " m", labels);
 			}
 			if (GUI.Button(new Rect(grpRect.width * 0.35f - grpRect.width * 0.175f, grpRect.height * 0.5f, grpRect.width * 0.35f, grpRect.width * 0.25f), string.Empty, menuStyle))
 			{
@@ -489,10 +488,10 @@ public class CoinAct : MonoBehaviour
 					// "Level"+worldNo holds the highest level unlocked in that world, e.g.
 					// "Level2" for world 2. It is only ever raised here, so replaying an earlier
 					// level never relocks later ones.
-					levelIndex = PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level", (object)worldNo));
+					levelIndex = PlayerPrefs.GetInt("Level" + worldNo);
 					if (levelIndex < level + 1)
 					{
-						PlayerPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level", (object)worldNo), level + 1);
+						PlayerPrefs.SetInt("Level" + worldNo, level + 1);
 					}
 				}
 				if (Common.OppLap >= 3)
@@ -506,10 +505,10 @@ public class CoinAct : MonoBehaviour
 				if (Common.lap >= 5)
 				{
 					race_mode = "LevelComplete";
-					levelIndex = PlayerPrefs.GetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level", (object)worldNo));
+					levelIndex = PlayerPrefs.GetInt("Level" + worldNo);
 					if (levelIndex < level + 1)
 					{
-						PlayerPrefs.SetInt(Boo.Lang.Runtime.RuntimeServices.op_Addition("Level", (object)worldNo), level + 1);
+						PlayerPrefs.SetInt("Level" + worldNo, level + 1);
 					}
 				}
 				if (Common.OppLap >= 5)
