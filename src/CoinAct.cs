@@ -102,12 +102,12 @@ public class CoinAct : MonoBehaviour
 		// keeps a pause or result screen from the previous race out of the new one. The static lap
 		// and checkpoint counters also restart at 0.
 		race_mode = "Idle";
-		Time.timeScale = (float)1f;
+		Time.timeScale = 1f;
 		Common.lap = 0;
 		Common.currentCheckPoint = 0;
-		w = (float)(Screen.width);
-		h = (float)(Screen.height);
-		labels.normal.textColor = new Color(0.41960785f, 0.2f, 0.20392157f, (float)1);
+		w = Screen.width;
+		h = Screen.height;
+		labels.normal.textColor = new Color(0.41960785f, 0.2f, 0.20392157f, 1f);
 		labels.fontSize = GetFontSize(24);
 		labels.font = (Font)(Resources.Load("ETHNOCENTRIC RG"));
 		coin = (Texture2D)(Resources.Load("coins"));
@@ -132,9 +132,9 @@ public class CoinAct : MonoBehaviour
 		nextStyle.active.background = (Texture2D)(Resources.Load("next-hover"));
 		// Both sides come from screen width, so HUD heights scale with width, not height.
 		dpGrp = new Rect(w * 0.02f, h * 0.02f, w * 0.5f, w * 0.5f);
-		coinPos = new Rect((float)0, (float)0, dpGrp.width * 0.55f, dpGrp.width * 0.11f);
-		LapPos = new Rect((float)0, dpGrp.height * 0.13f, dpGrp.width * 0.55f, dpGrp.width * 0.11f);
-		timePos = new Rect((float)0, dpGrp.height * 0.12f, dpGrp.width * 0.4f, dpGrp.width * 0.1f);
+		coinPos = new Rect(0f, 0f, dpGrp.width * 0.55f, dpGrp.width * 0.11f);
+		LapPos = new Rect(0f, dpGrp.height * 0.13f, dpGrp.width * 0.55f, dpGrp.width * 0.11f);
+		timePos = new Rect(0f, dpGrp.height * 0.12f, dpGrp.width * 0.4f, dpGrp.width * 0.1f);
 		coinGPos = new Rect(dpGrp.width * 0.45f, dpGrp.height * 0.035f, dpGrp.width * 0.1f, dpGrp.width * 0.1f);
 		LapGPos = new Rect(dpGrp.width * 0.4f, dpGrp.height * 0.165f, dpGrp.width * 0.1f, dpGrp.width * 0.1f);
 		timeGPos = new Rect(dpGrp.width * 0.015f, dpGrp.height * 0.035f, dpGrp.width * 0.4f, dpGrp.width * 0.1f);
@@ -142,7 +142,7 @@ public class CoinAct : MonoBehaviour
 		// The dialogue group is 1.2h wide by 0.95h high, centred horizontally. At 1920x1080 it is
 		// 1296x1026 at x 312, y about 78.
 		grpRect = new Rect(w * 0.5f - 0.5f * (h * 1.2f), h * 0.5f - 0.45f * (0.95f * h), h * 1.2f, h * 0.95f);
-		pauseDialoguePos = new Rect((float)0, grpRect.height * 0.15f, grpRect.width, grpRect.height * 0.7f);
+		pauseDialoguePos = new Rect(0f, grpRect.height * 0.15f, grpRect.width, grpRect.height * 0.7f);
 		resumePos = new Rect(grpRect.width * 0.08f, grpRect.height * 0.4f, grpRect.width * 0.35f, grpRect.width * 0.25f);
 		menuPos = new Rect(grpRect.width * 0.32f, grpRect.height * 0.4f, grpRect.width * 0.35f, grpRect.width * 0.25f);
 		coinDPos = new Rect(grpRect.width * 0.371f, grpRect.height * 0.35f, grpRect.width * 0.235f, grpRect.width * 0.05f);
@@ -230,7 +230,7 @@ public class CoinAct : MonoBehaviour
 				a = timeLeft;
 				// timeScale 0 stops time-scaled motion, but OnGUI keeps running, so the dialogue
 				// buttons still respond.
-				Time.timeScale = (float)0;
+				Time.timeScale = 0f;
 				race_mode = "Pause";
 				AdmobMIRETRA_Interstitial._showInterstitial();
 			}
@@ -250,7 +250,7 @@ public class CoinAct : MonoBehaviour
 			{
 				GetComponent<AudioSource>().PlayOneShot(click);
 				race_mode = "Idle";
-				Time.timeScale = (float)1f;
+				Time.timeScale = 1f;
 				pauseBoolean = true;
 			}
 			if (GUI.Button(menuPos, string.Empty, menuStyle))
@@ -262,13 +262,13 @@ public class CoinAct : MonoBehaviour
 				MainSceenScript.mainSceen = false;
 				// timeScale is global and outlives the scene load, so it is set back to 1 before
 				// leaving the pause screen.
-				Time.timeScale = (float)1f;
+				Time.timeScale = 1f;
 			}
 			if (GUI.Button(newGamePos, string.Empty, newGameStyle))
 			{
 				GetComponent<AudioSource>().PlayOneShot(click);
 				Application.LoadLevel(Application.loadedLevel);
-				Time.timeScale = (float)1f;
+				Time.timeScale = 1f;
 			}
 			GUI.EndGroup();
 		}
@@ -332,7 +332,7 @@ public class CoinAct : MonoBehaviour
 				{
 					labels.normal.textColor = Color.black;
 					labels.fontSize = GetFontSize(24);
-					GUI.Label(new Rect((float)(Screen.width * 0), (float)Screen.height * (float)0, (float)Screen.width, (float)Screen.height), "Congratulations! You Win", labels);
+					GUI.Label(new Rect(0f, 0f, Screen.width, Screen.height), "Congratulations! You Win", labels);
 				}
 				if (GUI.Button(menuPos, string.Empty, menuStyle))
 				{
@@ -412,14 +412,14 @@ public class CoinAct : MonoBehaviour
 		{
 			if (race_mode == "Idle")
 			{
-				Time.timeScale = (float)0;
+				Time.timeScale = 0f;
 				race_mode = "Pause";
 				AdmobMIRETRA_Interstitial._showInterstitial();
 			}
 			else if (race_mode.Equals("Pause"))
 			{
 				race_mode = "Idle";
-				Time.timeScale = (float)1;
+				Time.timeScale = 1f;
 				pauseBoolean = true;
 				AdmobMIRETRA_Interstitial._showInterstitial();
 			}
