@@ -198,8 +198,7 @@ public class CoinAct : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		string f = race_mode;
-		if (f == "Idle")
+		if (race_mode == "Idle")
 		{
 			GUI.BeginGroup(dpGrp);
 			if (PlayerPrefs.GetInt("Knockout") != 2)
@@ -238,7 +237,7 @@ public class CoinAct : MonoBehaviour
 			{
 			}
 		}
-		else if (f == "Pause")
+		else if (race_mode == "Pause")
 		{
 			if (pauseBoolean)
 			{
@@ -272,7 +271,7 @@ public class CoinAct : MonoBehaviour
 			}
 			GUI.EndGroup();
 		}
-		else if (f == "LevelComplete")
+		else if (race_mode == "LevelComplete")
 		{
 			if (isDeathAds)
 			{
@@ -350,7 +349,7 @@ public class CoinAct : MonoBehaviour
 				GUI.EndGroup();
 			}
 		}
-		else if (f == "GameOver")
+		else if (race_mode == "GameOver")
 		{
 			GUI.BeginGroup(grpRect);
 			GUI.DrawTexture(pauseDialoguePos, overDialogue);
