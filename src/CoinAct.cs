@@ -1,12 +1,10 @@
 using UnityEngine;
-using System;
 
 /// <summary>
 /// Race overlay driven by the string race_mode. "Idle" draws the HUD, while "Pause",
 /// "LevelComplete" and "GameOver" draw dialogues. Update picks the result modes from laps and
 /// finishing place.
 /// </summary>
-[Serializable]
 public class CoinAct : MonoBehaviour
 {
 	public int level = 1;
@@ -34,14 +32,12 @@ public class CoinAct : MonoBehaviour
 
 	public GUIStyle BoosterStyle;
 
-	[NonSerialized]
 	public static string race_mode = "Idle";
 
 	public bool levelComplete = true;
 
 	public bool pauseBoolean = true;
 
-	[NonSerialized]
 	public static Rect BoosterRect;
 
 	public int klevel;
