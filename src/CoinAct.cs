@@ -533,8 +533,4 @@ public class CoinAct : MonoBehaviour
 	{
 		return Mathf.Min(Screen.width, Screen.height) / Ratio;
 	}
-
-	public virtual void Main()
-	{
-	}
 }
